@@ -1,0 +1,23 @@
+using UnityEngine;
+
+namespace Assets.Scripts.Cosmetics
+{
+    public class SwitchToExtraSprite1 : MonoBehaviour
+    {
+        [SerializeField]
+        CosmeticManager cosmeticManager;
+        [SerializeField]
+        private string CosmeticType;
+
+        void Start()
+        {
+            CosmeticManager.OnLoadedCosmetics += OnLoadedCosmetics;
+        }
+
+        private void OnLoadedCosmetics(string type)
+        {
+            gameObject.GetComponent<SpriteRenderer>().sprite = cosmeticManager.Cosmetics[PlayerPrefs.GetInt("equipped" + CosmeticType, 0)].extraSprite1;
+            CosmeticManager.OnLoadedCosmetics -= OnLoadedCosmetics;
+        }
+    }
+}

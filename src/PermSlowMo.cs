@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class PermSlowMo : MonoBehaviour
+{
+    private void Update()
+    {
+        //Time Mode
+        Time.timeScale = .5f;
+        Time.fixedDeltaTime = 0.2f * Time.timeScale;
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class PlayEndless : MonoBehaviour
+{
+    public void Play()
+    {
+        SceneManager.LoadScene("Endless");
+    }
+}

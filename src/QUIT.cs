@@ -1,0 +1,9 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+public class QUIT : MonoBehaviour
+{
+    public void Quit()
+    {
+        SceneManager.LoadScene("MainMenuScreen");
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+using TMPro;
+
+public class SecretSkin : MonoBehaviour
+{
+    private TMP_InputField inputField;
+    public void SecretCode (){
+        inputField = GetComponent<TMP_InputField>();
+
+    }
+}

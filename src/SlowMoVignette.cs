@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class SlowMoVignette : MonoBehaviour
+{
+    void Update()
+    {
+        GetComponent<Image>().color = new Color(0f, 0f, 0f, -Time.timeScale);
+    }
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class TakeDamageSound : MonoBehaviour
+{
+
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+        
+    }
+}
