@@ -26,6 +26,7 @@ public class TiltInput : MonoBehaviour
     void Update()
     {
         float value = Mathf.Clamp((Input.acceleration.x - calibratedTilt) * sensitivity, -1, 1);
+        if (Mathf.Abs(Input.acceleration.x - calibratedTilt) < deadzone) value = 0;
         movement.MovementFunction(value);
     }
 }

@@ -1,0 +1,30 @@
+using UnityEngine;
+
+namespace Scripts.FallingObjects
+{
+    public class Battery : CandyBehaviour
+    {
+        [SerializeField]
+        private GameObject consume;
+        [SerializeField]
+        private GameObject explode;
+
+        protected override void Wiped()
+        {
+            HitPlayer();
+        }
+
+        protected override void Floor()
+        {
+            Instantiate(explode, transform.position, Quaternion.identity);
+            Destroy(gameObject);
+        }
+
+        protected override void HitPlayer()
+        {
+            Instantiate(consume, transform.position, Quaternion.identity);
+            // The RGB event doubles every battery while it lasts.
+            GameManager.Instance.AddScore(GameManager.Instance.DoubleRGB ? 2 : 1);
+        }
+    }
+}
