@@ -1,6 +1,6 @@
 using System.Reflection;
 
-/// <summary>Each test is a fresh start of the program: the scripts' static fields go back to their defaults.</summary>
+/// <summary>Each launch is a fresh start of the program: the scripts' static fields go back to their defaults.</summary>
 public static class SceneReset
 {
     public static void Statics()
