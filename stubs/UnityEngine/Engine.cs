@@ -294,7 +294,6 @@ namespace UnityEngine
             var copy = CopyTree(source, map);
             foreach (var c in Tree(copy).SelectMany(g => g.components).ToArray()) Remap(c, map);
             copy.transform.parentTransform = null;
-            copy.transform.localPosition = source.transform.localPosition;
             if (parent) { copy.transform.parentTransform = parent; parent.children.Add(copy.transform); }
             if (position.HasValue) copy.transform.position = position.Value;
             foreach (var g in Tree(copy)) { objects.Add(g); g.live = !building; }
