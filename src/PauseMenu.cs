@@ -151,11 +151,11 @@ public class PauseMenu : MonoBehaviour
         {
             return;
         }
-        changingSpeed = true;
         if (GameManager.Instance.tutorial == true)
         {
             return;
         }
+        changingSpeed = true;
         GameObject.FindGameObjectWithTag("SoundManager").GetComponent<PitchMatchSpeed>().Pause(true);
         gameGUI.SetActive(false);
 

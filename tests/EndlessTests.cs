@@ -232,6 +232,8 @@ public class EndlessTests
         play.Run("click Play", "click PlayEndless", "wait 0.1", "click Next", "click Close");
         Game.invicibilityFrame = true;
         Assert.Null(Find("Jump") ?? Find("Wipe") ?? Find("Pause"));
+        play.Run("key escape", "wait 0.5");
+        Assert.Null(Find("PauseMenu"));
         foreach (var (wait, shown) in new[] { (1.5f, "TiltAnimation"), (3, "TutorialText1"), (7, "TutorialText2"), (6, "TutorialText3"), (8, "HaveFunText") })
         {
             Assert.Null(Find(shown));
@@ -240,6 +242,8 @@ public class EndlessTests
         }
         Assert.NotNull(Find("Jump") ?? Find("Pause"));
         Assert.False(Game.tutorial);
+        play.Run("click Pause", "wait 1");
+        Assert.NotNull(Find("PauseMenu"));
     }
 
     [Fact]
