@@ -19,6 +19,7 @@ static class EndlessScene
         var floor = Obj("Floor", tag: "Floor", y: -5);
         floor.layer = GroundLayer;
         Add<BoxCollider2D>(floor, "size", new Vector2(11, 1));
+        foreach (var side in new[] { -6, 6 }) Add<BoxCollider2D>(Obj("Wall", x: side), "size", new Vector2(1, 20));
 
         var player = Obj("Player", tag: "Player", y: -4);
         var body = Add<Rigidbody2D>(player);

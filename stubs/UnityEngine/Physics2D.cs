@@ -1,6 +1,7 @@
 // Stands in for Unity's 2D physics: bodies move each fixed step under gravity, solid colliders
-// stop a body that falls onto them, triggers report OnTriggerEnter2D to both objects when they
-// start to overlap, and BoxCast sweeps a box against the colliders on a layer mask.
+// stop a body that falls onto them (and, without a body of their own, one that runs into them),
+// triggers report OnTriggerEnter2D to both objects when they start to overlap, and BoxCast sweeps
+// a box against the colliders on a layer mask.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -75,13 +76,19 @@ namespace UnityEngine
                 var b = own.bounds;
                 foreach (var s in solids)
                 {
-                    var top = s.bounds.max.y;
-                    if (s != own && b.min.x < s.bounds.max.x && b.max.x > s.bounds.min.x && before >= top - 0.01f && b.min.y < top)
+                    var sb = s.bounds;
+                    if (s == own || !Overlap(b, sb)) continue;
+                    if (before >= sb.max.y - 0.01f)
                     {
-                        rb.position += new Vector2(0, top - b.min.y);
+                        rb.position += new Vector2(0, sb.max.y - b.min.y);
                         if (rb.velocity.y < 0) rb.velocity = new Vector2(rb.velocity.x, 0);
-                        b = own.bounds;
                     }
+                    else if (s.body == null)
+                    {
+                        rb.position += new Vector2(b.center.x < sb.center.x ? sb.min.x - b.max.x : sb.max.x - b.min.x, 0);
+                        rb.velocity = new Vector2(0, rb.velocity.y);
+                    }
+                    b = own.bounds;
                 }
             }
             var now = new HashSet<(Collider2D, Collider2D)>();
