@@ -22,9 +22,8 @@ public class Game
         Engine.Reset(prefsPath);
         Debug.Output = output.WriteLine;
         Application.URLOpened = url => output.WriteLine("Opened " + url);
-        Engine.AddScene("MainMenuScreen", MainMenuScene.Create);
-        Engine.AddScene("Endless", EndlessScene.Create);
-        Engine.AddScene("Platformer", PlatformerScene.Create);
+        foreach (var (name, create) in new (string, Action)[] { ("MainMenuScreen", MainMenuScene.Create), ("Endless", EndlessScene.Create), ("Platformer", PlatformerScene.Create) })
+            Engine.AddScene(name, () => { Build.Released.Clear(); create(); });
         Resources.Register("ButtonClick", Build.Art<AudioClip>("ButtonClick"));
         var wipe = new GameObject("Wipe") { tag = "wipe" };
         wipe.AddComponent<Wipe>();
