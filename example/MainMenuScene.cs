@@ -160,11 +160,11 @@ static class MainMenuScene
     }
 
     /// <summary>The Skins and Backgrounds managers; backgrounds load first, as PlayBRoll and SwitchToExtraSprite1 take the first load for theirs.</summary>
-    public static (CosmeticManager, CosmeticManager) Managers() =>
-        Managers(Add<CosmeticManager>(Obj("Backgrounds"), "typeOfCosmetic", "Background"));
-
-    static (CosmeticManager, CosmeticManager) Managers(CosmeticManager backgrounds) =>
-        (Add<CosmeticManager>(Obj("Skins"), "typeOfCosmetic", "Skin"), backgrounds);
+    public static (CosmeticManager, CosmeticManager) Managers()
+    {
+        var backgrounds = Add<CosmeticManager>(Obj("Backgrounds"), "typeOfCosmetic", "Background");
+        return (Add<CosmeticManager>(Obj("Skins"), "typeOfCosmetic", "Skin"), backgrounds);
+    }
 
     /// <summary>The SoundManager object (music, mixer, pitch) and the ambience.</summary>
     public static GameObject SoundObjects(CosmeticManager backgrounds)

@@ -296,7 +296,7 @@ namespace UnityEngine
             copy.transform.parentTransform = null;
             if (parent) { copy.transform.parentTransform = parent; parent.children.Add(copy.transform); }
             if (position.HasValue) copy.transform.position = position.Value;
-            foreach (var g in Tree(copy)) { objects.Add(g); g.live = !building; }
+            foreach (var g in Tree(copy)) Register(g);
             if (copy.activeInHierarchy) Activate(copy);
             return (T)map[original];
         }

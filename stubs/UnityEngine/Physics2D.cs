@@ -65,7 +65,8 @@ namespace UnityEngine
         internal static void Step(float dt)
         {
             var colliders = Colliders();
-            var solids = colliders.Where(c => !c.isTrigger && (c.body == null || c.body.isKinematic)).ToArray();
+            var body = colliders.ToDictionary(c => c, c => c.body);
+            var solids = colliders.Where(c => !c.isTrigger && (body[c] == null || body[c].isKinematic)).ToArray();
             foreach (var rb in Engine.Live().Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Rigidbody2D>()).Where(rb => rb != null).ToArray())
             {
                 if (!rb.isKinematic) rb.velocity += gravity * rb.gravityScale * dt;
@@ -83,7 +84,7 @@ namespace UnityEngine
                         rb.position += new Vector2(0, sb.max.y - b.min.y);
                         if (rb.velocity.y < 0) rb.velocity = new Vector2(rb.velocity.x, 0);
                     }
-                    else if (s.body == null)
+                    else if (body[s] == null)
                     {
                         rb.position += new Vector2(b.center.x < sb.center.x ? sb.min.x - b.max.x : sb.max.x - b.min.x, 0);
                         rb.velocity = new Vector2(0, rb.velocity.y);
@@ -96,7 +97,7 @@ namespace UnityEngine
                 for (int j = i + 1; j < colliders.Length; j++)
                 {
                     Collider2D a = colliders[i], c = colliders[j];
-                    if ((a.isTrigger || c.isTrigger) && (a.body || c.body) && a.body != c.body && Overlap(a.bounds, c.bounds)) now.Add((a, c));
+                    if ((a.isTrigger || c.isTrigger) && (body[a] || body[c]) && body[a] != body[c] && Overlap(a.bounds, c.bounds)) now.Add((a, c));
                 }
             foreach (var (a, c) in now.Except(touching).ToArray())
             {
