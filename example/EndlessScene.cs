@@ -12,6 +12,7 @@ static class EndlessScene
     public static void Create()
     {
         Add<GameManager>(Obj("GameManager", tag: "GameManager"));
+        Add<SafeAreaDetection>(Obj("SafeAreaDetection"));
         var camera = Obj("Main Camera", tag: "MainCamera");
         Add<Camera>(camera);
         Add<CameraScript>(camera, "arena", Add<SpriteRenderer>(Obj("Arena"), "sprite", Sprite("arena", 11, 10)));

@@ -66,6 +66,10 @@ public class Game
             case "hold": Engine.PressKey(arg); break;
             case "release": Engine.ReleaseKey(arg); break;
             case "tilt": Input.acceleration = new Vector3(float.Parse(arg, CultureInfo.InvariantCulture), 0, 0); break;
+            case "safearea":
+                var area = (arg + " " + rest).Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(w => float.Parse(w, CultureInfo.InvariantCulture)).ToArray();
+                Screen.safeArea = new Rect(area[0], area[1], area[2], area[3]);
+                break;
             case "wait": frames = (int)Math.Round(float.Parse(arg, CultureInfo.InvariantCulture) * 60); break;
             case "show": output.Write(Show()); break;
             default: output.WriteLine("Unknown command: " + words[0]); break;
@@ -107,6 +111,7 @@ public class Game
             g.GetComponent<VideoPlayer>() is VideoPlayer v && v.isPlaying ? "video " + Name(v.clip) : null,
             g.GetComponent<Camera>() is Camera c ? "camera size " + c.orthographicSize.ToString("0.##") : null,
             g.GetComponent<Volume>() is Volume vol ? PostProcessing(vol.profile) : null,
+            g.GetComponent<SafeAreaPanel>() && g.GetComponent<RectTransform>() is RectTransform r ? "anchors " + r.anchorMin + " to " + r.anchorMax : null,
         }.Where(p => !string.IsNullOrEmpty(p)).ToArray();
         if (parts.Length > 0) text.WriteLine(new string(' ', depth * 2) + g.name + ": " + string.Join("; ", parts));
         for (int k = 0; k < g.transform.childCount; k++) Show(g.transform.GetChild(k).gameObject, depth + 1, text);

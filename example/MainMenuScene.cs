@@ -78,7 +78,7 @@ static class MainMenuScene
         var confirm = Ui("ResetConfirmation", canvas, false);
         Button("Yes", confirm, reset.Reset);
         Button("No", confirm, menu.PressedBack);
-        Set(reset, "loadingScreen", Ui("LoadingScreen", canvas, false));
+        Set(reset, "loadingScreen", Image("LoadingScreen", canvas, "loading_screen", false).gameObject);
 
         var options = Ui("Options", canvas, false);
         var sliders = SettingsSliders(options, sound.GetComponent<SoundManager>());

@@ -18,7 +18,7 @@ public class Statistics : MonoBehaviour
         }
         else
         {
-            playtimeCounter.text = System.TimeSpan.FromSeconds(seconds).Hours.ToString() + "h";
+            playtimeCounter.text = ((int)System.TimeSpan.FromSeconds(seconds).TotalHours).ToString() + "h";
         }
         Debug.Log(seconds);
 

@@ -56,9 +56,9 @@ public class MenuTests
     [Fact]
     public void M3_StatisticsShowWhatRunsSaved()
     {
-        var play = new Play("playtime", 7300f, "totalJumps", 12, "deaths", 3, "totalMoney", 40);
+        var play = new Play("playtime", 90061f, "totalJumps", 12, "deaths", 3, "totalMoney", 40);
         play.Run("click Statistics");
-        Assert.Equal(new[] { "2h", "1", "12", "3", "40" }, new[] { "Playtime", "Launches", "Jumps", "Deaths", "Coins" }.Select(Text));
+        Assert.Equal(new[] { "25h", "1", "12", "3", "40" }, new[] { "Playtime", "Launches", "Jumps", "Deaths", "Coins" }.Select(Text));
         PlayerPrefs.SetFloat("playtime", 1500);
         play.Run("click Back", "click Statistics");
         Assert.Equal("25m", Text("Playtime"));
@@ -188,7 +188,7 @@ public class MenuTests
     {
         var play = new Play("money", 500, "Skingold", 1, "deaths", 4, "HighScore", 77f, "username", "bob", "Showed200PointUnlockScreen", 1, "tiltSensitivity", 6f);
         play.Run("click Settings", "click ResetButton", "click Yes");
-        Assert.NotNull(Find("LoadingScreen"));
+        Assert.Contains("LoadingScreen: image loading_screen", play.Show());
         play.Run("wait 1.6");
         Assert.Null(Find("LoadingScreen"));
         Assert.Equal((0, 0, 0, 77f, "bob", 2, 6f), (PlayerPrefs.GetInt("money"), PlayerPrefs.GetInt("Skingold"), PlayerPrefs.GetInt("deaths"),
@@ -237,10 +237,8 @@ public class MenuTests
     public void M16_SafeAreaPanelFitsAndRefits()
     {
         var play = new Play();
-        var canvas = Find("Canvas").GetComponent<RectTransform>();
-        Assert.Equal((0f, 1f), (canvas.anchorMin.y, canvas.anchorMax.y));
-        Screen.safeArea = new Rect(0, 117, 1080, 2106);
-        play.Run("wait 0.1");
-        Assert.Equal((0.05f, 0.95f), (canvas.anchorMin.y, canvas.anchorMax.y));
+        Assert.Contains("Canvas: anchors (0, 0) to (1, 1)", play.Show());
+        play.Run("safearea 0 117 1080 2106");
+        Assert.Contains("Canvas: anchors (0, 0.05) to (1, 0.95)", play.Show());
     }
 }

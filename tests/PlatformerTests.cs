@@ -11,6 +11,7 @@ public class PlatformerTests
         play.Run("click Play", "click PlayPlatformer", "wait 0.5");
         Assert.Equal(0.5f, Time.timeScale);
         var player = Find("Player").transform;
+        Assert.Contains("Ground: sprite ground at (0, -5)", play.Show());
         play.Run("hold rightArrow", "wait 1", "release rightArrow");
         Assert.InRange(player.position.x, 1, 3);
         play.Run("hold a", "wait 2", "release a");
