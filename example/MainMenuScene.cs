@@ -159,12 +159,9 @@ static class MainMenuScene
         return d;
     }
 
-    /// <summary>The Skins and Backgrounds managers; backgrounds load first, as PlayBRoll and SwitchToExtraSprite1 take the first load for theirs.</summary>
-    public static (CosmeticManager, CosmeticManager) Managers()
-    {
-        var backgrounds = Add<CosmeticManager>(Obj("Backgrounds"), "typeOfCosmetic", "Background");
-        return (Add<CosmeticManager>(Obj("Skins"), "typeOfCosmetic", "Skin"), backgrounds);
-    }
+    /// <summary>The Skins and Backgrounds managers.</summary>
+    public static (CosmeticManager, CosmeticManager) Managers() =>
+        (Add<CosmeticManager>(Obj("Skins"), "typeOfCosmetic", "Skin"), Add<CosmeticManager>(Obj("Backgrounds"), "typeOfCosmetic", "Background"));
 
     /// <summary>The SoundManager object (music, mixer, pitch) and the ambience.</summary>
     public static GameObject SoundObjects(CosmeticManager backgrounds)

@@ -57,7 +57,7 @@ public class CosmeticManager : MonoBehaviour
             if (i == cosmetics.Length - 1)
             {
                 cosmetics = cosmeticsInOrder.ToArray();
-                    OnLoadedCosmetics(typeOfCosmetic);
+                    OnLoadedCosmetics?.Invoke(typeOfCosmetic);
                 CalculateOwnedCosmetics();
             }
         }

@@ -20,6 +20,10 @@ public class CosmeticSwitcher : MonoBehaviour
         animator = GetComponent<Animator>();
         CosmeticManager.OnLoadedCosmetics += WhenCosmeticsAreLoaded;
     }
+    private void OnDestroy()
+    {
+        CosmeticManager.OnLoadedCosmetics -= WhenCosmeticsAreLoaded;
+    }
     private void WhenCosmeticsAreLoaded(string type)
     {
         if (type == "Skin")

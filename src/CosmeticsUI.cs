@@ -37,6 +37,10 @@ public class CosmeticsUI : MonoBehaviour
         // changing MenuOrder values changes which item counts as equipped.
         cosmeticManager.Index = PlayerPrefs.GetInt("equipped" + UIForWhat, 0);
     }
+    void OnDestroy()
+    {
+        CosmeticManager.OnLoadedCosmetics -= OnCosmeticsLoaded;
+    }
     /// <summary>
     /// The event is static, so each instance hears both the Skin and the Background loads. The
     /// customization button only becomes usable after both have arrived.

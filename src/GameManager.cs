@@ -103,7 +103,7 @@ public class GameManager : MonoBehaviour
         {
             if(PlayerPrefs.GetInt("Skinevilrobot", 0)   == 0)
             {
-                PlayerPrefs.SetInt("totalPurchasedSkin", totalSkinsOwned + 1);
+                PlayerPrefs.SetInt("totalPurchasedSkin", ++totalSkinsOwned);
             }
             PlayerPrefs.SetInt("Skinevilrobot", 1);
             if (PlayerPrefs.GetInt("ShowedEvilRobotUnlockScreen", 0) == 2)
@@ -115,7 +115,7 @@ public class GameManager : MonoBehaviour
         {
             if (PlayerPrefs.GetInt("Skintiredrobot", 0) == 0)
             {
-                PlayerPrefs.SetInt("totalPurchasedSkin", totalSkinsOwned + 1);
+                PlayerPrefs.SetInt("totalPurchasedSkin", ++totalSkinsOwned);
             }
             PlayerPrefs.SetInt("Skintiredrobot", 1);
             if (PlayerPrefs.GetInt("ShowedTiredRobotUnlockScreen", 0) == 2)
@@ -132,7 +132,7 @@ public class GameManager : MonoBehaviour
         {
             if (PlayerPrefs.GetInt("Skintrol", 0) == 0)
             {
-                PlayerPrefs.SetInt("totalPurchasedSkin", totalSkinsOwned + 1);
+                PlayerPrefs.SetInt("totalPurchasedSkin", ++totalSkinsOwned);
             }
             PlayerPrefs.SetInt("Skintrol", 1);
             if (PlayerPrefs.GetInt("Showed200PointUnlockScreen", 0) == 2)
@@ -144,7 +144,7 @@ public class GameManager : MonoBehaviour
         {
             if (PlayerPrefs.GetInt("Skincrown", 0) == 0)
             {
-                PlayerPrefs.SetInt("totalPurchasedSkin", totalSkinsOwned + 1);
+                PlayerPrefs.SetInt("totalPurchasedSkin", ++totalSkinsOwned);
             }
             PlayerPrefs.SetInt("Skincrown", 1);
             if (PlayerPrefs.GetInt("Showed400PointUnlockScreen", 0) == 2)

@@ -33,6 +33,11 @@ public class MainMenu : MonoBehaviour
         
         _Controls.CatchCandy.PauseGame.started += ctx => PressedBack();
     }
+
+    private void OnDestroy()
+    {
+        _Controls.Disable();
+    }
     
     public void ClickEndless()
     {

@@ -6,6 +6,6 @@ public class PermSlowMo : MonoBehaviour
     {
         //Time Mode
         Time.timeScale = .5f;
-        Time.fixedDeltaTime = 0.2f * Time.timeScale;
+        Time.fixedDeltaTime = 0.02f * Time.timeScale;
     }
 }

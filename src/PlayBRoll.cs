@@ -16,9 +16,9 @@ public class PlayBRoll : MonoBehaviour
         if (type == "Background")
         {
             videoPlayer.clip = cosmeticManager.Cosmetics[PlayerPrefs.GetInt("equippedBackground", 0)].videoClip;         
+            CosmeticManager.OnLoadedCosmetics -= OnCosmeticsLoaded;
+            videoPlayer.Play();
         }
-        CosmeticManager.OnLoadedCosmetics -= OnCosmeticsLoaded;
-        videoPlayer.Play();
     }
 
     public void GoBackFromCosmetics()

@@ -15,7 +15,7 @@ public class ScoreScript : MonoBehaviour
     public void OnEnable()
     {
         Time.timeScale = 0.8f;
-        Time.fixedDeltaTime = 0.2f * Time.timeScale;
+        Time.fixedDeltaTime = 0.02f * Time.timeScale;
         pauseMenu.ResumeWithoutSpeedChange();
         GameManager.Instance.SlowDown();
         gameGUI.SetActive(false);

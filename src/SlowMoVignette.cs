@@ -5,6 +5,6 @@ public class SlowMoVignette : MonoBehaviour
 {
     void Update()
     {
-        GetComponent<Image>().color = new Color(0f, 0f, 0f, -Time.timeScale);
+        GetComponent<Image>().color = new Color(0f, 0f, 0f, 1f - Time.timeScale);
     }
 }

@@ -13,7 +13,7 @@ public class StartCounter : MonoBehaviour
         DontDestroyOnLoad(gameObject);
         Application.targetFrameRate = 120;
         Screen.fullScreen = true;
-        PlayerPrefs.SetInt("controls", 1);
+        PlayerPrefs.SetInt("controls", PlayerPrefs.GetInt("controls", 1));
         PlayerPrefs.SetString("username", PlayerPrefs.GetString("username").ToLower());
     }
 

@@ -35,7 +35,7 @@ public class WipeManager : MonoBehaviour
     public void UserWipe()
     {
 
-        if(GameManager.Instance.wipes >= 1)
+        if(GameManager.Instance.wipes >= 1 && !GameManager.Instance.GameOver && Time.timeScale != 0)
         {
             Debug.Log("waaa");
             GameManager.Instance.wipes--;

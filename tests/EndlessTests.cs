@@ -120,7 +120,7 @@ public class EndlessTests
         Assert.True(play.Chase("SlowMoBattery", () => Time.timeScale <= 0.65f, 100));
         var view = play.Show();
         Assert.Contains("pitch=0.65", view);
-        Assert.Contains("SlowMoVignette: image slowmo_vignette rgba(0, 0, 0, -0.65)", view);
+        Assert.Contains("SlowMoVignette: image slowmo_vignette rgba(0, 0, 0, 0.35)", view);
         Assert.Contains("chromatic aberration 0.55, vignette 0.1, lens distortion -0.35", view);
         Assert.True(play.Chase("-", () => Time.timeScale == 1, 8));
         Assert.Contains("pitch=1 ", play.Show());
@@ -181,7 +181,7 @@ public class EndlessTests
         play.Run("click NoRestart", "click Resume", "wait 5");
         Assert.Equal(1f, Time.timeScale);
         Assert.Contains("SoundManager: playing bg_music", play.Show());
-        play.Run("key escape", "wait 1");
+        Assert.DoesNotContain("Exception", play.Run("key escape", "wait 1"));
         float timer = Game.Timer;
         play.Run("click QuitGame", "click YesQuit", "wait 0.1");
         Assert.Equal(timer, PlayerPrefs.GetFloat("playtime"), 1);

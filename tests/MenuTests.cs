@@ -152,6 +152,9 @@ public class MenuTests
         Assert.Equal(2, PlayerPrefs.GetInt("controls"));
         Assert.NotNull(Find("TiltControlsHighlight"));
         Assert.Null(Find("ButtonControlsHighlight"));
+        play.Run("wait 0.1");
+        play.Launch();
+        Assert.Equal(2, PlayerPrefs.GetInt("controls"));
     }
 
     [Fact]

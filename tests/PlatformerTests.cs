@@ -9,7 +9,7 @@ public class PlatformerTests
     {
         var play = new Play();
         play.Run("click Play", "click PlayPlatformer", "wait 0.5");
-        Assert.Equal(0.5f, Time.timeScale);
+        Assert.Equal((0.5f, 0.01f), (Time.timeScale, Time.fixedDeltaTime));
         var player = Find("Player").transform;
         Assert.Contains("Ground: sprite ground at (0, -5)", play.Show());
         play.Run("hold rightArrow", "wait 1", "release rightArrow");

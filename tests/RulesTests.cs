@@ -63,6 +63,17 @@ public class RulesTests
     }
 
     [Fact]
+    public void OwnedSkinsAreCountedWhenNothingListensForTheLoad()
+    {
+        Engine.Reset(null);
+        SceneReset.Statics();
+        PlayerPrefs.SetInt("Skinidle", 1);
+        new GameObject("Skins").AddComponent<CosmeticManager>().typeOfCosmetic = "Skin";
+        Engine.Frame();
+        Assert.Equal(1, PlayerPrefs.GetInt("totalPurchasedSkin"));
+    }
+
+    [Fact]
     public void DeathSummaryCountsCoinsAsATenthOfThePointsInTheRightNumber()
     {
         var play = new Play("hasPlayedTutorial", 1, "deaths", 1, "money", 7);

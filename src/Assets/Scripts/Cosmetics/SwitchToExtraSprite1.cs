@@ -16,6 +16,10 @@ namespace Assets.Scripts.Cosmetics
 
         private void OnLoadedCosmetics(string type)
         {
+            if (type != CosmeticType)
+            {
+                return;
+            }
             gameObject.GetComponent<SpriteRenderer>().sprite = cosmeticManager.Cosmetics[PlayerPrefs.GetInt("equipped" + CosmeticType, 0)].extraSprite1;
             CosmeticManager.OnLoadedCosmetics -= OnLoadedCosmetics;
         }
