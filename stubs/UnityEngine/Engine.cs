@@ -165,13 +165,16 @@ namespace UnityEngine
 
         internal static void Deactivate(GameObject go)
         {
-            foreach (var mb in go.components.OfType<MonoBehaviour>().ToArray())
-            {
-                routines.RemoveAll(r => r.owner == mb);
-                if (mb.onEnableCalled) { mb.onEnableCalled = false; Message(mb, "OnDisable"); }
-            }
+            foreach (var mb in go.components.OfType<MonoBehaviour>().ToArray()) Disable(mb);
             foreach (var c in go.transform.children.ToArray())
                 if (c.gameObject.active) Deactivate(c.gameObject);
+        }
+
+        /// <summary>Stops the script's coroutines and sends OnDisable if it had OnEnable.</summary>
+        static void Disable(MonoBehaviour mb)
+        {
+            routines.RemoveAll(r => r.owner == mb);
+            if (mb.onEnableCalled) { mb.onEnableCalled = false; Message(mb, "OnDisable"); }
         }
 
         static void RunStarts()
@@ -282,8 +285,7 @@ namespace UnityEngine
 
         static void End(MonoBehaviour mb)
         {
-            routines.RemoveAll(r => r.owner == mb);
-            if (mb.onEnableCalled) { mb.onEnableCalled = false; Message(mb, "OnDisable"); }
+            Disable(mb);
             if (mb.awoken) Message(mb, "OnDestroy");
         }
 
