@@ -91,7 +91,7 @@ public class CosmeticsUI : MonoBehaviour
         {
             if (PlayerPrefs.GetInt(UIForWhat + cosmeticManager.Cosmetics[cosmeticManager.Index].AnimationName, 0) == 1)
             {
-                equipButtonText.text = ("Equip");
+                equipButtonText.text = "Equip";
             }
             else if(cosmeticManager.Cosmetics[cosmeticManager.Index].purchasable)
             {

@@ -114,10 +114,10 @@ public class MainMenu : MonoBehaviour
         PlayerPrefs.SetFloat("RenderScale", renderScaleSlider.value);
         PlayerPrefs.SetFloat("MusicVolume", musicSlider.value);
         if (musicSlider.value == -40)
-            PlayerPrefs.SetFloat("MusicVolume", -(80));
+            PlayerPrefs.SetFloat("MusicVolume", -80);
         PlayerPrefs.SetFloat("SFXVolume", sfxSlider.value);
         if (sfxSlider.value == -40)
-            PlayerPrefs.SetFloat("SFXVolume", -(80));
+            PlayerPrefs.SetFloat("SFXVolume", -80);
 
 
 

@@ -98,7 +98,7 @@ public class PauseMenu : MonoBehaviour
 
     public void ResumeWithoutSpeedChange()
     {
-        UISettings.SetActive(false); ;
+        UISettings.SetActive(false);
         pauseBackground.SetActive(false);
         quitConfirm.SetActive(false);
         pauseMenuUI.SetActive(false);
@@ -117,10 +117,10 @@ public class PauseMenu : MonoBehaviour
         PlayerPrefs.SetFloat("RenderScale", renderScaleSlider.value);
         PlayerPrefs.SetFloat("MusicVolume", musicSlider.value);
         if (musicSlider.value == -40)
-            PlayerPrefs.SetFloat("MusicVolume", -(80));
+            PlayerPrefs.SetFloat("MusicVolume", -80);
         PlayerPrefs.SetFloat("SFXVolume", sfxSlider.value);
         if (sfxSlider.value == -40)
-            PlayerPrefs.SetFloat("SFXVolume", -(80));
+            PlayerPrefs.SetFloat("SFXVolume", -80);
         PlayerPrefs.SetFloat("UISize", UIScale.value);
         PlayerPrefs.SetFloat("UIOpacity", UIOpacity.value);
     }

@@ -38,7 +38,7 @@ public class RGBEffect : MonoBehaviour
         }
         else
             return;
-        Invoke("SpawnCoins", (float)1.5);
+        Invoke("SpawnCoins", 1.5f);
     }
 
     private void FixedUpdate()
