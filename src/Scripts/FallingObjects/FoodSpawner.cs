@@ -64,12 +64,12 @@ namespace Scripts.FallingObjects
             if (GameManager.Instance.Timer > _timeBetweenSpawnsSlowMo && GameManager.Instance.gameSpeed >= 6f)
             {
                 SpawnSlowMo();
-                _timeBetweenSpawnsSlowMo = GameManager.Instance.Timer + (_timeBetweenSpawnsSlowMo = Random.Range(10, 15));
+                _timeBetweenSpawnsSlowMo = GameManager.Instance.Timer + Random.Range(10, 15);
             }
             if (GameManager.Instance.Timer > _timeBetweenSpawnsHeal && GameManager.Instance.gameSpeed >= 6.5f && GameManager.Instance.HealthSystem.GetHP() != 5)
             {
                 SpawnHeal();
-                _timeBetweenSpawnsHeal = GameManager.Instance.Timer + (_timeBetweenSpawnsHeal = Random.Range(25, 35));
+                _timeBetweenSpawnsHeal = GameManager.Instance.Timer + Random.Range(25, 35);
             }
             
             
@@ -118,7 +118,7 @@ namespace Scripts.FallingObjects
             }
 
             Vector3 vector3 = new Vector3(howDistant, 5);
-            Instantiate(this.Lakrits, vector3, Quaternion.identity);
+            Instantiate(Lakrits, vector3, Quaternion.identity);
         }
 
         private void SpawnSlowMo()
