@@ -29,10 +29,10 @@ public class GameManager : MonoBehaviour
         {
             if (_gameManager == null)
             {
-                var gameManagerTag = GameObject.FindGameObjectWithTag("GameManager");
-                if (gameManagerTag != null)
+                var taggedGameManager = GameObject.FindGameObjectWithTag("GameManager");
+                if (taggedGameManager != null)
                 {
-                    _gameManager = gameManagerTag.GetComponent<GameManager>();
+                    _gameManager = taggedGameManager.GetComponent<GameManager>();
 
                 }
                 else

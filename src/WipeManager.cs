@@ -57,13 +57,13 @@ public class WipeManager : MonoBehaviour
             return;
         }
         
-        GameObject wipe = GameObject.FindGameObjectWithTag("WipeParent");
+        GameObject wipeParent = GameObject.FindGameObjectWithTag("WipeParent");
        
 
       
 
 
         
-        Instantiate(this.wipe as GameObject, wipe.transform);
+        Instantiate(wipe as GameObject, wipeParent.transform);
     }
 }
